@@ -1,0 +1,3 @@
+namespace GlobalUtils {
+    public struct RECT { public int left, top, right, bottom; }
+}

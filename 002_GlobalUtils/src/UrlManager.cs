@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Net;
+
+namespace GlobalUtils {
+    public class UrlManager {
+        public static VideoUrls GetVideoUrl(string videoURL) {
+            VideoUrls vUrl = GetVideoUrlInCustomWay(videoURL);
+            return vUrl;
+        }
+
+        private static VideoUrls GetVideoUrlInCustomWay(string origLink) {
+            string toReturn="";
+            string strPage = GetPage(origLink);
+            if (strPage.IndexOf(TextHelper.DecodeBase64("RQByAHIAbwByADoA")) < 0) {
+                #region StringToVid
+
+                int startIndex = 0, len = 0;
+                string a = TextHelper.DecodeBase64("LABjAG8AbgB0AGUAbgB0ACwA");
+                string b = TextHelper.DecodeBase64("LABjAG8AbgB0AGUAbgB0AD0A");
+
+                string end = TextHelper.DecodeBase64("OwA=");
+                
+                startIndex = strPage.IndexOf(a,StringComparison.CurrentCultureIgnoreCase);
+                if (startIndex == -1) startIndex = strPage.IndexOf(b,StringComparison.CurrentCultureIgnoreCase);
+                len = strPage.IndexOf(end, startIndex, StringComparison.CurrentCultureIgnoreCase);
+
+                string str = strPage.Substring(startIndex + a.Length, len - (startIndex + a.Length));
+
+                string realVideoID = str.Substring(str.IndexOf(TextHelper.DecodeBase64("IgA=")), (str.IndexOf(TextHelper.DecodeBase64("JgA="), str.IndexOf(TextHelper.DecodeBase64("IgA="))) - (str.IndexOf(TextHelper.DecodeBase64("IgA=")))));
+                
+                string fmtid = str.Substring(str.IndexOf(TextHelper.DecodeBase64("IAA=")), (str.IndexOf(TextHelper.DecodeBase64("JgA="), str.IndexOf(TextHelper.DecodeBase64("IAA=")) + 1) - (str.IndexOf(TextHelper.DecodeBase64("IAA=")))));
+                string sqid = str.Substring(str.IndexOf(TextHelper.DecodeBase64("JgB0AA==")), (str.IndexOf(TextHelper.DecodeBase64("JgA="), str.IndexOf(TextHelper.DecodeBase64("JgB0AA==")) + 1) - str.IndexOf(TextHelper.DecodeBase64("JgB0AA=="))));
+
+                #region Get title
+                int pos = str.IndexOf(TextHelper.DecodeBase64("LABhAG0AcABwAD0A"));
+                string title = str.Substring(pos + 7);
+                title = title.Substring(0, title.Length - 1);
+                #endregion
+
+                toReturn = TextHelper.DecodeBase64("aAB0AHQAcAA6AC8ALwB5AG8AdQB0AHUAYgBlAC4AYwBvAG0ALwBnAGUAdABfAHYAaQBkAGUAbwA/AA==") + realVideoID + fmtid + sqid;
+
+                #endregion
+
+                return new VideoUrls(toReturn, realVideoID.Replace(TextHelper.DecodeBase64("IgA="), ""), title);
+            }
+            return null;
+        }
+
+        private static string GetPage(string link) {
+            string strPage;
+            try {
+                string poststr = TextHelper.DecodeBase64("dwBoAGUAcgBlAD0ANAA2ADAAMwA4AA==");
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(link);
+                webRequest.Method = TextHelper.DecodeBase64("UABPAFMAVAA=");
+                webRequest.ContentLength = poststr.Length;
+                webRequest.ContentType = TextHelper.DecodeBase64("YQBwAHAAbABpAGMAYQB0AGkAbwBuAC8AeAAtAHcAdwB3AC0AZgBvAHIAbQAtAHUAcgBsAGUAbgBjAG8AZABlAGQA");
+
+                StreamWriter requestWriter = new StreamWriter(webRequest.GetRequestStream());
+                requestWriter.Write(poststr);
+                requestWriter.Close();
+
+                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
+                Stream webStream = webResponse.GetResponseStream();
+                StreamReader responseReader = new StreamReader(webStream);
+                strPage = responseReader.ReadToEnd();
+                responseReader.Close();
+            }catch (Exception ex) {
+                strPage = TextHelper.DecodeBase64("RQByAHIAbwByADoAIAA=") + ex.Message.ToString();
+            }
+            return strPage;
+        }
+
+        public static Byte[] ReadFully(Stream stream) {
+            Byte[] buffer = new Byte[stream.Length];
+            stream.Read(buffer, 0, buffer.Length);
+            return buffer;            
+        }
+    }
+}
