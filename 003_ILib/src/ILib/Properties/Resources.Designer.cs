@@ -109,7 +109,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap FrameRightBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("RABSAGkAZwBoAHQA"), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -169,7 +169,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LabelMiddleBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("TABNAGkAZABkAGwAZQA="), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -179,7 +179,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap LabelRightBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("TABSAGkAZwBoAHQA"), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -229,7 +229,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap NavPanelLeftDownBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("TgBQAEwAZQBmAHQARABvAHcAbgBsAA=="), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -239,7 +239,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap NavPanelRightBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("TgBQAFIAaQBnAGgAdAA="), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -259,7 +259,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap NavPanelTopMiddleBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("TgBQAFQAbwBwAE0AaQBkAGQAbABlAA=="), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -269,7 +269,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap NavPanelTopRightBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("TgBQAFQAbwBwAFIAaQBnAGgAdAA="), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -279,7 +279,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap TextBackgroundBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("VABlAHgAdABCAGEAYwBrAGcAcgBvAHUAbgBkAA=="), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -289,7 +289,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap TitleBackgroundBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("VABpAHQAbABlAGIAYQBjAGsAZwByAG8AdQBuAGQA"), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -299,7 +299,7 @@ namespace ILib.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap YouTubeIconBitmap {
             get {
-                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64(""), resourceCulture);
+                object obj = ResourceManager.GetObject(StringCodec.DecodeBase64("WQBvAHUAVAB1AGIAZQBfAGkAYwBvAG4A"), resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
