@@ -35,36 +35,36 @@ namespace BLib1
 			foreach(ColumnHeader column in dListView.Columns)
 			{
 
-				if(column.Text != null && column.Text == /*Title*/TextCodec.DecodeBase64Unicode(""))
+				if(column.Text != null && column.Text == /*Title*/StringCodec.DecodeBase64("VABpAHQAbABlAA=="))
 				{
 					titleColumn = column;
 				}
 
-				if(column.Text != null && column.Text == /*Status*/TextCodec.DecodeBase64Unicode("UwB0AGEAdAB1AHMA"))
+				if(column.Text != null && column.Text == /*Status*/StringCodec.DecodeBase64("UwB0AGEAdAB1AHMA"))
 				{
 					statusColumn = column;
 				}
 
-				if(column.Text != null && column.Text == /*Size*/TextCodec.DecodeBase64Unicode("UwBpAHoAZQA="))
+				if(column.Text != null && column.Text == /*Size*/StringCodec.DecodeBase64("UwBpAHoAZQA="))
 				{
 					sizeColumn = column;
 				}
 
-				if(column.Text != null && column.Text == /*Progress*/TextCodec.DecodeBase64Unicode("UAByAG8AZwByAGUAcwBzAA=="))
+				if(column.Text != null && column.Text == /*Progress*/StringCodec.DecodeBase64("UAByAG8AZwByAGUAcwBzAA=="))
 				{
 					progressColumn = column;
 				}
-				if(column.Text != null && column.Text ==/* Resume Support*/TextCodec.DecodeBase64Unicode(""))
+				if(column.Text != null && column.Text ==/* Resume Support*/StringCodec.DecodeBase64("UgBlAHMAdQBtAGUAIABTAHUAcABwAG8AcgB0AA=="))
 				{
 					resumeSupportColumn = column;
 				}
 
-				if(column.Text != null &&  column.Text ==  /*Download Speed*/TextCodec.DecodeBase64Unicode("RABvAHcAbgAgAFMAcABlAGUAZAA="))
+				if(column.Text != null &&  column.Text ==  /*Download Speed*/StringCodec.DecodeBase64("RABvAHcAbgAgAFMAcABlAGUAZAA="))
 				{
 					speedColumn = column;
 				}
 
-				if(column.Text != null && column.Text ==  /*Left*/TextCodec.DecodeBase64Unicode("TABlAGYAdAA="))
+				if(column.Text != null && column.Text ==  /*Left*/StringCodec.DecodeBase64("TABlAGYAdAA="))
 				{
 					leftColumn = column;
 				}
@@ -76,25 +76,25 @@ namespace BLib1
 		{
 
 			double lValue=value;
-			string suffix= /*B*/TextCodec.DecodeBase64Unicode("IABiAA==");
+			string suffix= /*B*/StringCodec.DecodeBase64("IABiAA==");
 
 			if(lValue>1048576)
 			{
 				lValue/=1048576;
-				suffix=/*MB*/TextCodec.DecodeBase64Unicode("IABNAGIA");
+				suffix=/*MB*/StringCodec.DecodeBase64("IABNAGIA");
 			}
 			else
 			{
 				if(lValue>=1024) 
 				{ 
 					lValue/=1024;
-					suffix=/*KB*/TextCodec.DecodeBase64Unicode("IABLAGIA"); 
+					suffix=/*KB*/StringCodec.DecodeBase64("IABLAGIA"); 
 				}
 			}
 			
-			if (lValue<=0) { lValue = 0; suffix=/*-*/TextCodec.DecodeBase64Unicode("LQA="); }
+			if (lValue<=0) { lValue = 0; suffix=/*-*/StringCodec.DecodeBase64("LQA="); }
 
-			string sizeStr=String.Format(/*{0:#.##}*/TextCodec.DecodeBase64Unicode("ewAwADoAIwAuACMAIwB9AA=="),lValue);
+			string sizeStr=String.Format(/*{0:#.##}*/StringCodec.DecodeBase64("ewAwADoAIwAuACMAIwB9AA=="),lValue);
 			return sizeStr+suffix;
 		}
 
@@ -121,29 +121,29 @@ namespace BLib1
 			if(value>=year)
 			{
 				newValue=DivideWithRemainder(value, year, ref remValue);
-				return newValue.ToString()+ /*y*/TextCodec.DecodeBase64Unicode("eQAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*y*/StringCodec.DecodeBase64("eQAgAA==")+GetTimeString2(remValue,current_depth);
 			}
 			if(value>=month)
 			{
 				newValue=DivideWithRemainder(value, month, ref remValue);
-				return newValue.ToString()+ /*m*/TextCodec.DecodeBase64Unicode("bQAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*m*/StringCodec.DecodeBase64("bQAgAA==")+GetTimeString2(remValue,current_depth);
 			}
 			if(value>=day)
 			{
 				newValue=DivideWithRemainder(value, day, ref remValue);
-				return newValue.ToString()+ /*d*/TextCodec.DecodeBase64Unicode("ZAAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*d*/StringCodec.DecodeBase64("ZAAgAA==")+GetTimeString2(remValue,current_depth);
 			}
 			if(value>=hour)
 			{
 				newValue=DivideWithRemainder(value, hour, ref remValue);
-				return newValue.ToString()+ /*h*/TextCodec.DecodeBase64Unicode("aAAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*h*/StringCodec.DecodeBase64("aAAgAA==")+GetTimeString2(remValue,current_depth);
 			}
 			if(value>=min)
 			{
 				newValue=DivideWithRemainder(value, min, ref remValue);
-				return newValue.ToString()+ /*m*/TextCodec.DecodeBase64Unicode("bQAgAA==") +GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*m*/StringCodec.DecodeBase64("bQAgAA==") +GetTimeString2(remValue,current_depth);
 			}
-			return value.ToString()+/*s*/TextCodec.DecodeBase64Unicode("cwAgAA==");
+			return value.ToString()+/*s*/StringCodec.DecodeBase64("cwAgAA==");
 		}
 
 		private static long DivideWithRemainder(long x, long by,  ref long remainderRef)
@@ -334,7 +334,7 @@ namespace BLib1
 			}
 			else 
 			{
-				System.Windows.Forms.MessageBox.Show(/*There was no title found*/TextCodec.DecodeBase64Unicode("VABoAGUAcgBlACAAdwBhAHMAIABuAG8AIAB0AGkAdABsAGUAIABmAG8AdQBuAGQA"));
+				System.Windows.Forms.MessageBox.Show(/*There was no title found*/StringCodec.DecodeBase64("VABoAGUAcgBlACAAdwBhAHMAIABuAG8AIAB0AGkAdABsAGUAIABmAG8AdQBuAGQA"));
 			}
 		}
 
@@ -359,9 +359,9 @@ namespace BLib1
 
 		private string GetResumeSupportString(VideoInfo vInfo)
 		{
-			string strStatus=/*Supported*/TextCodec.DecodeBase64Unicode("UwB1AHAAcABvAHIAdABlAGQA");
+			string strStatus=/*Supported*/StringCodec.DecodeBase64("UwB1AHAAcABvAHIAdABlAGQA");
 			if(vInfo.StatusCode==HttpStatusCode.OK)
-				strStatus=/*Not Supported*/TextCodec.DecodeBase64Unicode("TgBvAHQAIABTAHUAcABwAG8AcgB0AGUAZAA=");
+				strStatus=/*Not Supported*/StringCodec.DecodeBase64("TgBvAHQAIABTAHUAcABwAG8AcgB0AGUAZAA=");
 			return strStatus;
 		}
 
@@ -608,8 +608,8 @@ namespace BLib1
 					{
 						System.Windows.Forms.ListViewItem.ListViewSubItem sI=item.SubItems[speedColumn.DisplayIndex];
 						string strSpeed;
-						if(curSpeed!=0)  strSpeed=GetSizeString(curSpeed)+/*/ sec*/TextCodec.DecodeBase64Unicode("");
-						else             strSpeed=/*-*/TextCodec.DecodeBase64Unicode("LQA=");
+						if(curSpeed!=0)  strSpeed=GetSizeString(curSpeed)+/*/ sec*/StringCodec.DecodeBase64("LwAgAHMAZQBjAA==");
+						else             strSpeed=/*-*/StringCodec.DecodeBase64("LQA=");
 						
 						if(sI.Text!=strSpeed)
 							sI.Text=strSpeed;

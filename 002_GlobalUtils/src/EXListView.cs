@@ -271,7 +271,7 @@ namespace GlobalUtils
 				SortCol = e.Column;
 				//Set the sort order to ascending by default.
 				Sorting = SortOrder.Ascending;
-				Columns[e.Column].ImageKey = TextHelper.DecodeBase64("·");
+				Columns[e.Column].ImageKey = StringCodec.DecodeBase64("QQBzAGMAZQBuAGQAaQBuAGcA");
 			}
 			else
 			{
@@ -279,12 +279,12 @@ namespace GlobalUtils
 				if (Sorting == SortOrder.Ascending)
 				{
 					Sorting = SortOrder.Descending;
-					Columns[e.Column].ImageKey = TextHelper.DecodeBase64("¸");
+					Columns[e.Column].ImageKey = StringCodec.DecodeBase64("RABlAHMAYwBlAG4AZABpAG4AZwA=");
 				}
 				else
 				{
 					Sorting = SortOrder.Ascending;
-					Columns[e.Column].ImageKey = TextHelper.DecodeBase64("Â");
+					Columns[e.Column].ImageKey = StringCodec.DecodeBase64("QQBzAGMAZQBuAGQAaQBuAGcA");
 				}
 			}
 			

@@ -28,7 +28,7 @@ namespace GlobalUtils
 		/// </summary>
 		static public string ToFile(string title)
 		{
-			return DeleteInvalidChars(title)+TextHelper.DecodeBase64("¨µÄ²Ò¼¼¤´º¿¾·");
+			return DeleteInvalidChars(title)+StringCodec.DecodeBase64("LgBzAHcAZgA=");
 		}
 
 		/// <summary>

@@ -108,12 +108,12 @@ namespace GlobalUtils
 				int position = (int)info.StartPoint;
 				if(info.StartPoint > Int32.MaxValue)
 				{
-					throw new Exception(TextHelper.DecodeBase64("¤¥º³síè¼ÓØ²ß"));
+					throw new Exception(StringCodec.DecodeBase64("VABoAGUAIABkAG8AdwBuAGwAbwBhAGQAZQBkACAAcABhAHIAdAAgAGkAcwAgAHQAbwBvACAAbABhAHIAZwBlACAAdABvACAAcgBlAHMAdQBtAGUALgA="));
 				}
 
 				#region download 1 file
 				bool canceled = false;
-				while ( (len = strm.Read(buffer, position, bufferSize)) > 0 )
+				while ( (len = strm.Read(buffer, 0, bufferSize)) > 0 )
 				{
 					lock(tableCancelEvents)
 					{

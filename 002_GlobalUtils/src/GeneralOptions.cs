@@ -27,22 +27,22 @@ namespace GlobalUtils
 		}
 		public override void Save()
 		{
-			Save(TextHelper.DecodeBase64("WAA="), X);
-			Save(TextHelper.DecodeBase64("WQA="), Y);
-			Save(TextHelper.DecodeBase64("VwBpAGQAaAB0AA=="), Width);
-			Save(TextHelper.DecodeBase64("¨×¨"), Height);
-			Save(TextHelper.DecodeBase64("QQB1AHQAbwBTAHQAYQByAHQA"), AutoStart);
-			Save(TextHelper.DecodeBase64("Ó×óîøÔÙ"), FullScreen);
+			Save(StringCodec.DecodeBase64("WAA="), X);
+			Save(StringCodec.DecodeBase64("WQA="), Y);
+			Save(StringCodec.DecodeBase64("VwBpAGQAaAB0AA=="), Width);
+			Save(StringCodec.DecodeBase64("SABlAGkAZwBoAHQA"), Height);
+			Save(StringCodec.DecodeBase64("QQB1AHQAbwBTAHQAYQByAHQA"), AutoStart);
+			Save(StringCodec.DecodeBase64("RgB1AGwAbABTAGMAcgBlAGUAbgA="), FullScreen);
 		}
 		
 		public override void Load()
 		{
-			Load(ref X, TextHelper.DecodeBase64("WAA="));
-			Load(ref Y, TextHelper.DecodeBase64("WQA="));
-			Load(ref Width, TextHelper.DecodeBase64("×ùä×¼Ö½¤ß¾¨"));
-			Load(ref Height, TextHelper.DecodeBase64("¨×¨"));
-			Load(ref AutoStart, TextHelper.DecodeBase64("QQB1AHQAbwBTAHQAYQByAHQA"));
-			Load(ref FullScreen, TextHelper.DecodeBase64("Ó×óîøÔÙ"));
+			Load(ref X, StringCodec.DecodeBase64("WAA="));
+			Load(ref Y, StringCodec.DecodeBase64("WQA="));
+			Load(ref Width, StringCodec.DecodeBase64("VwBpAGQAaAB0AA=="));
+			Load(ref Height, StringCodec.DecodeBase64("SABlAGkAZwBoAHQA"));
+			Load(ref AutoStart, StringCodec.DecodeBase64("QQB1AHQAbwBTAHQAYQByAHQA"));
+			Load(ref FullScreen, StringCodec.DecodeBase64("RgB1AGwAbABTAGMAcgBlAGUAbgA="));
 		}
 	}
 }

@@ -12,14 +12,14 @@ namespace GlobalUtils {
         private static VideoUrls GetVideoUrlInCustomWay(string origLink) {
             string toReturn="";
             string strPage = GetPage(origLink);
-            if (strPage.IndexOf(TextHelper.DecodeBase64("RQByAHIAbwByADoA")) < 0) {
+            if (strPage.IndexOf(StringCodec.DecodeBase64("RQByAHIAbwByADoA")) < 0) {
                 #region StringToVid
 
                 int startIndex = 0, len = 0;
-                string a = TextHelper.DecodeBase64("LABjAG8AbgB0AGUAbgB0ACwA");
-                string b = TextHelper.DecodeBase64("LABjAG8AbgB0AGUAbgB0AD0A");
+                string a = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0ACwA");
+                string b = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0AD0A");
 
-                string end = TextHelper.DecodeBase64("OwA=");
+                string end = StringCodec.DecodeBase64("OwA=");
                 
                 startIndex = strPage.IndexOf(a,StringComparison.CurrentCultureIgnoreCase);
                 if (startIndex == -1) startIndex = strPage.IndexOf(b,StringComparison.CurrentCultureIgnoreCase);
@@ -27,22 +27,22 @@ namespace GlobalUtils {
 
                 string str = strPage.Substring(startIndex + a.Length, len - (startIndex + a.Length));
 
-                string realVideoID = str.Substring(str.IndexOf(TextHelper.DecodeBase64("IgA=")), (str.IndexOf(TextHelper.DecodeBase64("JgA="), str.IndexOf(TextHelper.DecodeBase64("IgA="))) - (str.IndexOf(TextHelper.DecodeBase64("IgA=")))));
+                string realVideoID = str.Substring(str.IndexOf(StringCodec.DecodeBase64("IgA=")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IgA="))) - (str.IndexOf(StringCodec.DecodeBase64("IgA=")))));
                 
-                string fmtid = str.Substring(str.IndexOf(TextHelper.DecodeBase64("IAA=")), (str.IndexOf(TextHelper.DecodeBase64("JgA="), str.IndexOf(TextHelper.DecodeBase64("IAA=")) + 1) - (str.IndexOf(TextHelper.DecodeBase64("IAA=")))));
-                string sqid = str.Substring(str.IndexOf(TextHelper.DecodeBase64("JgB0AA==")), (str.IndexOf(TextHelper.DecodeBase64("JgA="), str.IndexOf(TextHelper.DecodeBase64("JgB0AA==")) + 1) - str.IndexOf(TextHelper.DecodeBase64("JgB0AA=="))));
+                string fmtid = str.Substring(str.IndexOf(StringCodec.DecodeBase64("IAA=")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) - (str.IndexOf(StringCodec.DecodeBase64("IAA=")))));
+                string sqid = str.Substring(str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) - str.IndexOf(StringCodec.DecodeBase64("JgB0AA=="))));
 
                 #region Get title
-                int pos = str.IndexOf(TextHelper.DecodeBase64("LABhAG0AcABwAD0A"));
+                int pos = str.IndexOf(StringCodec.DecodeBase64("LABhAG0AcABwAD0A"));
                 string title = str.Substring(pos + 7);
                 title = title.Substring(0, title.Length - 1);
                 #endregion
 
-                toReturn = TextHelper.DecodeBase64("aAB0AHQAcAA6AC8ALwB5AG8AdQB0AHUAYgBlAC4AYwBvAG0ALwBnAGUAdABfAHYAaQBkAGUAbwA/AA==") + realVideoID + fmtid + sqid;
+                toReturn = StringCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwB5AG8AdQB0AHUAYgBlAC4AYwBvAG0ALwBnAGUAdABfAHYAaQBkAGUAbwA/AA==") + realVideoID + fmtid + sqid;
 
                 #endregion
 
-                return new VideoUrls(toReturn, realVideoID.Replace(TextHelper.DecodeBase64("IgA="), ""), title);
+                return new VideoUrls(toReturn, realVideoID.Replace(StringCodec.DecodeBase64("IgA="), ""), title);
             }
             return null;
         }
@@ -50,11 +50,11 @@ namespace GlobalUtils {
         private static string GetPage(string link) {
             string strPage;
             try {
-                string poststr = TextHelper.DecodeBase64("dwBoAGUAcgBlAD0ANAA2ADAAMwA4AA==");
+                string poststr = StringCodec.DecodeBase64("dwBoAGUAcgBlAD0ANAA2ADAAMwA4AA==");
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(link);
-                webRequest.Method = TextHelper.DecodeBase64("UABPAFMAVAA=");
+                webRequest.Method = StringCodec.DecodeBase64("UABPAFMAVAA=");
                 webRequest.ContentLength = poststr.Length;
-                webRequest.ContentType = TextHelper.DecodeBase64("YQBwAHAAbABpAGMAYQB0AGkAbwBuAC8AeAAtAHcAdwB3AC0AZgBvAHIAbQAtAHUAcgBsAGUAbgBjAG8AZABlAGQA");
+                webRequest.ContentType = StringCodec.DecodeBase64("YQBwAHAAbABpAGMAYQB0AGkAbwBuAC8AeAAtAHcAdwB3AC0AZgBvAHIAbQAtAHUAcgBsAGUAbgBjAG8AZABlAGQA");
 
                 StreamWriter requestWriter = new StreamWriter(webRequest.GetRequestStream());
                 requestWriter.Write(poststr);
@@ -66,7 +66,7 @@ namespace GlobalUtils {
                 strPage = responseReader.ReadToEnd();
                 responseReader.Close();
             }catch (Exception ex) {
-                strPage = TextHelper.DecodeBase64("RQByAHIAbwByADoAIAA=") + ex.Message.ToString();
+                strPage = StringCodec.DecodeBase64("RQByAHIAbwByADoAIAA=") + ex.Message.ToString();
             }
             return strPage;
         }

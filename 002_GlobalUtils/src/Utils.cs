@@ -30,7 +30,7 @@ namespace GlobalUtils {
         public static string TruncateNotifyTextOnDemand(string value) {
             if (value.Length >= 64) {
                 value = value.Substring(0, 58);
-                value += TextHelper.DecodeBase64("IAAuAC4ALgAgAA==");
+                value += StringCodec.DecodeBase64("IAAuAC4ALgAgAA==");
             }
             return value;
         }
@@ -59,7 +59,7 @@ namespace GlobalUtils {
                 System.Diagnostics.Process.Start(str);
                 link.LinkVisited = true;
             }catch (Exception) {
-                Logger.log(TextHelper.DecodeBase64("VQBuAGEAYgBsAGUAIAB0AG8AIABvAHAAZQBuACAAbABpAG4AawAgAHQAaABhAHQAIAB3AGEAcwAgAGMAbABpAGMAawBlAGQALgA="));
+                Logger.log(StringCodec.DecodeBase64("VQBuAGEAYgBsAGUAIAB0AG8AIABvAHAAZQBuACAAbABpAG4AawAgAHQAaABhAHQAIAB3AGEAcwAgAGMAbABpAGMAawBlAGQALgA="));
             }
         }
 

@@ -8,19 +8,19 @@ namespace GlobalUtils {
 
         public ViewOptions(string productName)
             : base(productName) {
-            KeyName = TextHelper.DecodeBase64("SABLAEUAWQBfAEMAVQBSAFIARQBOAFQAXwBVAFMARQBSAFwA") + productName + TextHelper.DecodeBase64("XABWAGkAZQB3AE8AcAB0AGkAbwBuAHMA");
+            KeyName = StringCodec.DecodeBase64("SABLAEUAWQBfAEMAVQBSAFIARQBOAFQAXwBVAFMARQBSAFwA") + productName + StringCodec.DecodeBase64("XABWAGkAZQB3AE8AcAB0AGkAbwBuAHMA");
         }
 
         public override void Save() {
-            Save(TextHelper.DecodeBase64("UwBoAG8AdwBEAGUAcwBjAHIAaQBwAHQAaQBvAG4AUABhAG4AZQBsAA=="), ShowDescriptionPanel);
-            Save(TextHelper.DecodeBase64("UwBoAG8AdwBEAG8AdwBuAGwAbwBhAGQAUABhAG4AZQBsAA=="), ShowDownloadPanel);
-            Save(TextHelper.DecodeBase64("UwBoAG8AdwBTAGUAYQByAGMAaABQAGEAbgBlAGwA"), ShowSearchPanel);
+            Save(StringCodec.DecodeBase64("UwBoAG8AdwBEAGUAcwBjAHIAaQBwAHQAaQBvAG4AUABhAG4AZQBsAA=="), ShowDescriptionPanel);
+            Save(StringCodec.DecodeBase64("UwBoAG8AdwBEAG8AdwBuAGwAbwBhAGQAUABhAG4AZQBsAA=="), ShowDownloadPanel);
+            Save(StringCodec.DecodeBase64("UwBoAG8AdwBTAGUAYQByAGMAaABQAGEAbgBlAGwA"), ShowSearchPanel);
         }
 
         public override void Load() {
-            Load(ref ShowDescriptionPanel, TextHelper.DecodeBase64("UwBoAG8AdwBEAGUAcwBjAHIAaQBwAHQAaQBvAG4AUABhAG4AZQBsAA=="));
-            Load(ref ShowDownloadPanel, TextHelper.DecodeBase64("UwBoAG8AdwBEAG8AdwBuAGwAbwBhAGQAUABhAG4AZQBsAA=="));
-            Load(ref ShowSearchPanel, TextHelper.DecodeBase64("UwBoAG8AdwBTAGUAYQByAGMAaABQAGEAbgBlAGwA"));
+            Load(ref ShowDescriptionPanel, StringCodec.DecodeBase64("UwBoAG8AdwBEAGUAcwBjAHIAaQBwAHQAaQBvAG4AUABhAG4AZQBsAA=="));
+            Load(ref ShowDownloadPanel, StringCodec.DecodeBase64("UwBoAG8AdwBEAG8AdwBuAGwAbwBhAGQAUABhAG4AZQBsAA=="));
+            Load(ref ShowSearchPanel, StringCodec.DecodeBase64("UwBoAG8AdwBTAGUAYQByAGMAaABQAGEAbgBlAGwA"));
             ShowSearchPanel = true;
         }
     }

@@ -4,7 +4,7 @@ namespace GlobalUtils {
     public class YouTubeLinkParser {
 
         public static YouTubeWrapper ParseYouTubeLink(string url){
-            if (url != null &&url.Contains(TextHelper.DecodeBase64("eQBvAHUAdAB1AGIAZQAuAGMAbwBtAC8AdwBhAHQAYwBoAA=="))){
+            if (url != null &&url.Contains(StringCodec.DecodeBase64("eQBvAHUAdAB1AGIAZQAuAGMAbwBtAC8AdwBhAHQAYwBoAA=="))){
                 VideoUrls vinfo = UrlManager.GetVideoUrl(url);
                 if (vinfo != null) { 
                     vinfo.RealUrl = url;
