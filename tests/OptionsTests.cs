@@ -2,10 +2,15 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GlobalUtils;
+using Microsoft.Win32;
 using Xunit;
 
-public class OptionsTests {
+public class OptionsTests : IDisposable {
     private readonly string product = Guid.NewGuid().ToString();
+
+    public void Dispose() {
+        Registry.CurrentUser.DeleteSubKeyTree(product, false);
+    }
 
     [Fact]
     public void GeneralOptionsSaveAndLoad() {
