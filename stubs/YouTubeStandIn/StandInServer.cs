@@ -71,12 +71,12 @@ namespace YouTubeStandIn {
             try {
                 Uri url = context.Request.Url;
                 string query = Uri.UnescapeDataString(url.Query);
-                if (url.AbsolutePath == WatchPath && FindFile(context.Request.QueryString["v"]) != null) {
-                    string id = context.Request.QueryString["v"];
-                    SendPage(response, id, FindFile(id));
+                string file = url.AbsolutePath == WatchPath ? FindFile(context.Request.QueryString["v"]) : null;
+                if (file != null) {
+                    SendPage(response, Path.GetFileNameWithoutExtension(file), file);
                 } else if (url.AbsolutePath == VideoPath && query.IndexOf(IdMark) >= 0 && query.IndexOf(FormatMark) > query.IndexOf(IdMark)) {
                     int start = query.IndexOf(IdMark) + IdMark.Length;
-                    string file = FindFile(query.Substring(start, query.IndexOf(FormatMark) - start));
+                    file = FindFile(query.Substring(start, query.IndexOf(FormatMark) - start));
                     if (file == null)
                         response.StatusCode = 404;
                     else
@@ -84,13 +84,9 @@ namespace YouTubeStandIn {
                 } else {
                     response.StatusCode = 404;
                 }
-            } catch (Exception) {
-                response.StatusCode = 500;
-            }
-            try {
                 response.Close();
             } catch (Exception) {
-                // the client went away
+                response.Abort(); // the client went away, or the file can't be read
             }
         }
 
