@@ -36,6 +36,8 @@ public class ControlsTests {
             Raise(list, "OnColumnClick", new ColumnClickEventArgs(1));
             Assert.Equal(new[] { "z", "m", "a" }, Column(list, 1));
             Assert.NotEqual(ascending, list.Columns[1].ImageKey);
+            Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
+            Assert.Equal(new[] { "1", "2", "3" }, Column(list, 0));
         }
     }
 

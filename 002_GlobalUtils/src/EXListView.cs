@@ -290,6 +290,7 @@ namespace GlobalUtils
 			
 			if(SortCol == 0)
 			{
+				ListViewItemSorter = new ListViewItemComparer(0, Sorting);
 			}
 			else
 				ListViewItemSorter = new ListViewItemComparer(e.Column, Sorting);
