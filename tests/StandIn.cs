@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using GlobalUtils;
 using Xunit;
 using YouTubeStandIn;
@@ -37,6 +39,22 @@ public class StandIn : IDisposable {
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         return port;
+    }
+
+    // serves one page on loopback, which skips the proxy, and returns its address
+    public static string ServeOnce(string page) {
+        int port = FreePort();
+        HttpListener listener = new HttpListener();
+        listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        listener.Start();
+        new Thread(delegate() {
+            HttpListenerContext context = listener.GetContext();
+            byte[] bytes = Encoding.UTF8.GetBytes(page);
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
+            listener.Close();
+        }) { IsBackground = true }.Start();
+        return "http://127.0.0.1:" + port + "/";
     }
 
     private static byte[] RandomBytes(int length, int seed) {

@@ -25,6 +25,13 @@ public class WatchLinkTests {
 
         Assert.Null(YouTubeLinkParser.ParseYouTubeLink("http://example.org/watch?v=first"));
         Assert.Null(YouTubeLinkParser.ParseYouTubeLink(StandInServer.WatchLink("unknown")));
+
+        // pages that lack the watch page's markers, or whose part between them lacks the id, the size or the title
+        string start = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0ACwA"), end = StringCodec.DecodeBase64("OwA=");
+        string id = StringCodec.DecodeBase64("IgA=") + "first" + StringCodec.DecodeBase64("JgA=");
+        string size = StringCodec.DecodeBase64("IAA=") + "1" + StringCodec.DecodeBase64("JgB0AA==") + "first" + StringCodec.DecodeBase64("JgA=");
+        foreach (string page in new[] { "<p></p>", start + id, start + end, start + id + end, start + id + size + end })
+            Assert.Null(UrlManager.GetVideoUrl(StandIn.ServeOnce(page)));
     }
 
     [Fact]

@@ -23,17 +23,23 @@ namespace GlobalUtils {
                 
                 startIndex = strPage.IndexOf(a,StringComparison.CurrentCultureIgnoreCase);
                 if (startIndex == -1) startIndex = strPage.IndexOf(b,StringComparison.CurrentCultureIgnoreCase);
+                if (startIndex == -1) return null;
                 len = strPage.IndexOf(end, startIndex, StringComparison.CurrentCultureIgnoreCase);
+                if (len == -1) return null;
 
                 string str = strPage.Substring(startIndex + a.Length, len - (startIndex + a.Length));
 
+                if (str.IndexOf(StringCodec.DecodeBase64("IgA=")) < 0 || str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IgA="))) < 0) return null;
                 string realVideoID = str.Substring(str.IndexOf(StringCodec.DecodeBase64("IgA=")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IgA="))) - (str.IndexOf(StringCodec.DecodeBase64("IgA=")))));
                 
+                if (str.IndexOf(StringCodec.DecodeBase64("IAA=")) < 0 || str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) < 0) return null;
                 string fmtid = str.Substring(str.IndexOf(StringCodec.DecodeBase64("IAA=")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) - (str.IndexOf(StringCodec.DecodeBase64("IAA=")))));
+                if (str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) < 0 || str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) < 0) return null;
                 string sqid = str.Substring(str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) - str.IndexOf(StringCodec.DecodeBase64("JgB0AA=="))));
 
                 #region Get title
                 int pos = str.IndexOf(StringCodec.DecodeBase64("LABhAG0AcABwAD0A"));
+                if (pos < 0) return null;
                 string title = str.Substring(pos + 7);
                 title = title.Substring(0, title.Length - 1);
                 #endregion
