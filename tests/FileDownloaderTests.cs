@@ -59,10 +59,11 @@ public class FileDownloaderTests {
     }
 
     [Fact]
-    public void AMissingFileOrServerFails() {
+    public void AMissingFileOrServerOrACutAnswerFails() {
         downloader.Download(url.Replace("first", "unknown"), file, cancels);
         downloader.Download("http://127.0.0.1:" + StandIn.FreePort() + "/first.flv", file, cancels);
-        Assert.Equal(new[] { StatusChangingID.Failed, StatusChangingID.Failed }, events.ToArray());
+        downloader.Download(StandIn.ServeOnce("half", 8), file, cancels);
+        Assert.Equal(new[] { StatusChangingID.Failed, StatusChangingID.Failed, StatusChangingID.StartDownload, StatusChangingID.Failed }, events.ToArray());
         Assert.Equal(StatusChangingID.Failure, events[0]);
     }
 }

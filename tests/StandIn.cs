@@ -41,8 +41,8 @@ public class StandIn : IDisposable {
         return port;
     }
 
-    // serves one page on loopback, which skips the proxy, and returns its address
-    public static string ServeOnce(string page) {
+    // serves one page on loopback, which skips the proxy, and returns its address; a length above the page's cuts it short
+    public static string ServeOnce(string page, long length = 0) {
         int port = FreePort();
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -50,8 +50,9 @@ public class StandIn : IDisposable {
         new Thread(delegate() {
             HttpListenerContext context = listener.GetContext();
             byte[] bytes = Encoding.UTF8.GetBytes(page);
+            context.Response.ContentLength64 = Math.Max(length, bytes.Length);
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            if (length > bytes.Length) context.Response.Abort(); else context.Response.Close();
             listener.Close();
         }) { IsBackground = true }.Start();
         return "http://127.0.0.1:" + port + "/";

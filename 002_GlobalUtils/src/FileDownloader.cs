@@ -143,6 +143,11 @@ namespace GlobalUtils
 						}
 					}
 				}
+				if(canceled == false && info.IsProgressKnown && downloaded < info.FileSize)
+				{
+					raiseCorruptionOcured(StatusChangingID.Failed, file);
+					return;
+				}
 				lock(tableCancelEvents)
 				{
 					if (!IsCancel(file, tableCancelEvents))//can't use Thread.Abort, because it throw an exception
