@@ -109,8 +109,8 @@ namespace BLib1
 			if(current_depth>=2)  return "";
 			current_depth++;
 
-			const long year  = 224985600;
-			const long month = 18748800;
+			const long year  = 60*60*24*365;
+			const long month = 60*60*24*30;
 			const long day   = 60*60*24;
 			const long hour  = 60*60;
 			const long min   = 60;
