@@ -62,15 +62,14 @@ namespace GlobalUtils {
                 webRequest.ContentLength = poststr.Length;
                 webRequest.ContentType = StringCodec.DecodeBase64("YQBwAHAAbABpAGMAYQB0AGkAbwBuAC8AeAAtAHcAdwB3AC0AZgBvAHIAbQAtAHUAcgBsAGUAbgBjAG8AZABlAGQA");
 
-                StreamWriter requestWriter = new StreamWriter(webRequest.GetRequestStream());
-                requestWriter.Write(poststr);
-                requestWriter.Close();
+                using (StreamWriter requestWriter = new StreamWriter(webRequest.GetRequestStream()))
+                    requestWriter.Write(poststr);
 
-                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-                Stream webStream = webResponse.GetResponseStream();
-                StreamReader responseReader = new StreamReader(webStream);
-                strPage = responseReader.ReadToEnd();
-                responseReader.Close();
+                using (HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse()) {
+                    Stream webStream = webResponse.GetResponseStream();
+                    using (StreamReader responseReader = new StreamReader(webStream))
+                        strPage = responseReader.ReadToEnd();
+                }
             }catch (Exception ex) {
                 strPage = StringCodec.DecodeBase64("RQByAHIAbwByADoAIAA=") + ex.Message.ToString();
             }
@@ -79,7 +78,9 @@ namespace GlobalUtils {
 
         public static Byte[] ReadFully(Stream stream) {
             Byte[] buffer = new Byte[stream.Length];
-            stream.Read(buffer, 0, buffer.Length);
+            int offset = 0, read;
+            while (offset < buffer.Length && (read = stream.Read(buffer, offset, buffer.Length - offset)) > 0)
+                offset += read;
             return buffer;            
         }
     }

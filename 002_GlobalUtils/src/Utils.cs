@@ -36,7 +36,7 @@ namespace GlobalUtils {
         }
 
         public static bool IsThreadRunning(Thread thread) {
-            return thread != null && thread.ThreadState == ThreadState.Running;
+            return thread != null && (thread.ThreadState & ~ThreadState.Background) == ThreadState.Running;
 
         }
 
@@ -64,7 +64,7 @@ namespace GlobalUtils {
         }
 
         public static string FileToString(string file) {
-            FileStream fs = new FileStream(file, FileMode.Open);
+            FileStream fs = new FileStream(file, FileMode.Open, FileAccess.Read);
             StreamReader rs = new StreamReader(fs);
             string retVal = rs.ReadToEnd();
             rs.Close();
