@@ -183,7 +183,7 @@ namespace BLib1
 		public EnumStatus GetStatusFromItem(ListViewItem item)
 		{
 
-			EnumStatus status=(EnumStatus)0;
+			EnumStatus status=EnumStatus.None;
 			if(statusColumn!=null)
 			{
 
@@ -220,7 +220,7 @@ namespace BLib1
 					else
 						percentDone=0;
 					
-					ApplyProuctPercents2(item,(int)percentDone);
+					ApplyPercents(item,(int)percentDone);
 				}
 
 				ApplyProperty(item,(long)(vInfo.Size*((100-percentDone)/100)),EnumApplyedProperty.SizeLeft); 
@@ -236,9 +236,9 @@ namespace BLib1
 		}
 
 
-		public void SetItemStatus(string titleOfvideor,GlobalUtils.EnumStatus status)
+		public void SetItemStatus(string title,GlobalUtils.EnumStatus status)
 		{
-			ListViewItem it=FindItem(FileChecker.DeleteInvalidChars(titleOfvideor));
+			ListViewItem it=FindItem(FileChecker.DeleteInvalidChars(title));
 
 			if( it!=null)
 			{
@@ -285,7 +285,7 @@ namespace BLib1
 						tableSizes.Add(it,new Pair(e.Filename,docSize));
 					} 
 
-					ApplyProuctPercents2(it,e.PercentDone);
+					ApplyPercents(it,e.PercentDone);
 
 					UpdateStatus(new DownloadEventArgs(StatusChangingID.StartDownload, e.Filename));
 
@@ -294,7 +294,7 @@ namespace BLib1
 				{
 					if(statusColumn!=null)
 					{
-						GlobalUtils.EnumStatus st=(GlobalUtils.EnumStatus)0;
+						GlobalUtils.EnumStatus st=GlobalUtils.EnumStatus.None;
 
 						if(( e.ID & StatusChangingID.Failure)==StatusChangingID.Failure)
 						{
@@ -477,7 +477,7 @@ namespace BLib1
 		}
 
 
-		private void ApplyProuctPercents2(ListViewItem item, int percentDone)
+		private void ApplyPercents(ListViewItem item, int percentDone)
 		{
 			VideoInfo vInfo=item.Tag as VideoInfo;
 			if(vInfo!=null)
