@@ -213,7 +213,7 @@ namespace BLib1
 					}
 					if(vInfo.Size!=0)
 					{
-						percentDone=((double)fileLength/(double)vInfo.Size)*100;
+						percentDone=((double)fileLength/vInfo.Size)*100;
 						if(percentDone>100)
 							percentDone=100;
 					}

@@ -242,13 +242,12 @@ namespace GlobalUtils
 			EXListViewSubItemAB item = e.SubItem as EXListViewSubItemAB;
 			if(item != null)
 			{
-				int x = item.DoDraw(e, e.Bounds.X, Columns[e.ColumnIndex] as EXColumnHeader);
+				item.DoDraw(e, e.Bounds.X, Columns[e.ColumnIndex] as EXColumnHeader);
 			}
 			else
 			{
 				e.DrawDefault = true;
 			}
-			return;
 		}
 
 		//<<ColumnClick handler()>>
@@ -263,7 +262,6 @@ namespace GlobalUtils
 				return;
 			}
 
-			int count = Items.Count;
 			//Determine if clicked column is already the column that is being sorted.
 			if(e.Column != SortCol)
 			{

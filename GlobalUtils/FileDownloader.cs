@@ -105,7 +105,6 @@ namespace GlobalUtils
 
 				Stream strm = info.DownloadStream;
 				int len;
-				int position = (int)info.StartPoint;
 				if(info.StartPoint > Int32.MaxValue)
 				{
 					throw new Exception(StringCodec.DecodeBase64("VABoAGUAIABkAG8AdwBuAGwAbwBhAGQAZQBkACAAcABhAHIAdAAgAGkAcwAgAHQAbwBvACAAbABhAHIAZwBlACAAdABvACAAcgBlAHMAdQBtAGUALgA="));
@@ -124,7 +123,6 @@ namespace GlobalUtils
 						}
 					}
 					downloaded += len;
-					position = 0;
 
 					if(info.IsProgressKnown)
 					{
@@ -195,7 +193,7 @@ namespace GlobalUtils
 		}
 		void raiseProgressChanged(long position, DownloadData data)
 		{
-			int progress  = (int)( (double)(position)/((double)(data.FileSize))*100.0);
+			int progress  = (int)( (double)(position)/data.FileSize*100.0);
 			if(ProgressChangedHandler != null)
 				ProgressChangedHandler(this, new DownloadEventArgs(progress, data.FileName));
 		}
