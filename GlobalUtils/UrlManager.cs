@@ -5,50 +5,48 @@ using System.Net;
 namespace GlobalUtils {
     public class UrlManager {
         public static VideoUrls GetVideoUrl(string videoURL) {
-            VideoUrls vUrl = GetVideoUrlInCustomWay(videoURL);
-            return vUrl;
+            return GetVideoUrlInCustomWay(videoURL);
         }
 
         private static VideoUrls GetVideoUrlInCustomWay(string origLink) {
-            string toReturn="";
             string strPage = GetPage(origLink);
             if (strPage.IndexOf(StringCodec.DecodeBase64("RQByAHIAbwByADoA")) < 0) {
                 #region StringToVid
 
-                int startIndex = 0, len = 0;
-                string a = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0ACwA");
-                string b = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0AD0A");
+                int startIndex = 0, endIndex = 0;
+                string startMarker = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0ACwA");
+                string otherStartMarker = StringCodec.DecodeBase64("LABjAG8AbgB0AGUAbgB0AD0A");
 
-                string end = StringCodec.DecodeBase64("OwA=");
+                string endMarker = StringCodec.DecodeBase64("OwA=");
                 
-                startIndex = strPage.IndexOf(a,StringComparison.CurrentCultureIgnoreCase);
-                if (startIndex == -1) startIndex = strPage.IndexOf(b,StringComparison.CurrentCultureIgnoreCase);
+                startIndex = strPage.IndexOf(startMarker,StringComparison.CurrentCultureIgnoreCase);
+                if (startIndex == -1) startIndex = strPage.IndexOf(otherStartMarker,StringComparison.CurrentCultureIgnoreCase);
                 if (startIndex == -1) return null;
-                len = strPage.IndexOf(end, startIndex, StringComparison.CurrentCultureIgnoreCase);
-                if (len == -1) return null;
+                endIndex = strPage.IndexOf(endMarker, startIndex, StringComparison.CurrentCultureIgnoreCase);
+                if (endIndex == -1) return null;
 
-                string str = strPage.Substring(startIndex + a.Length, len - (startIndex + a.Length));
+                string videoPart = strPage.Substring(startIndex + startMarker.Length, endIndex - (startIndex + startMarker.Length));
 
-                if (str.IndexOf(StringCodec.DecodeBase64("IgA=")) < 0 || str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IgA="))) < 0) return null;
-                string realVideoID = str.Substring(str.IndexOf(StringCodec.DecodeBase64("IgA=")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IgA="))) - (str.IndexOf(StringCodec.DecodeBase64("IgA=")))));
+                if (videoPart.IndexOf(StringCodec.DecodeBase64("IgA=")) < 0 || videoPart.IndexOf(StringCodec.DecodeBase64("JgA="), videoPart.IndexOf(StringCodec.DecodeBase64("IgA="))) < 0) return null;
+                string realVideoID = videoPart.Substring(videoPart.IndexOf(StringCodec.DecodeBase64("IgA=")), (videoPart.IndexOf(StringCodec.DecodeBase64("JgA="), videoPart.IndexOf(StringCodec.DecodeBase64("IgA="))) - (videoPart.IndexOf(StringCodec.DecodeBase64("IgA=")))));
                 
-                if (str.IndexOf(StringCodec.DecodeBase64("IAA=")) < 0 || str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) < 0) return null;
-                string fmtid = str.Substring(str.IndexOf(StringCodec.DecodeBase64("IAA=")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) - (str.IndexOf(StringCodec.DecodeBase64("IAA=")))));
-                if (str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) < 0 || str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) < 0) return null;
-                string sqid = str.Substring(str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")), (str.IndexOf(StringCodec.DecodeBase64("JgA="), str.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) - str.IndexOf(StringCodec.DecodeBase64("JgB0AA=="))));
+                if (videoPart.IndexOf(StringCodec.DecodeBase64("IAA=")) < 0 || videoPart.IndexOf(StringCodec.DecodeBase64("JgA="), videoPart.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) < 0) return null;
+                string fmtid = videoPart.Substring(videoPart.IndexOf(StringCodec.DecodeBase64("IAA=")), (videoPart.IndexOf(StringCodec.DecodeBase64("JgA="), videoPart.IndexOf(StringCodec.DecodeBase64("IAA=")) + 1) - (videoPart.IndexOf(StringCodec.DecodeBase64("IAA=")))));
+                if (videoPart.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) < 0 || videoPart.IndexOf(StringCodec.DecodeBase64("JgA="), videoPart.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) < 0) return null;
+                string sqid = videoPart.Substring(videoPart.IndexOf(StringCodec.DecodeBase64("JgB0AA==")), (videoPart.IndexOf(StringCodec.DecodeBase64("JgA="), videoPart.IndexOf(StringCodec.DecodeBase64("JgB0AA==")) + 1) - videoPart.IndexOf(StringCodec.DecodeBase64("JgB0AA=="))));
 
                 #region Get title
-                int pos = str.IndexOf(StringCodec.DecodeBase64("LABhAG0AcABwAD0A"));
+                int pos = videoPart.IndexOf(StringCodec.DecodeBase64("LABhAG0AcABwAD0A"));
                 if (pos < 0) return null;
-                string title = str.Substring(pos + 7);
+                string title = videoPart.Substring(pos + 7);
                 title = title.Substring(0, title.Length - 1);
                 #endregion
 
-                toReturn = StringCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwB5AG8AdQB0AHUAYgBlAC4AYwBvAG0ALwBnAGUAdABfAHYAaQBkAGUAbwA/AA==") + realVideoID + fmtid + sqid;
+                string realUrl = StringCodec.DecodeBase64("aAB0AHQAcAA6AC8ALwB5AG8AdQB0AHUAYgBlAC4AYwBvAG0ALwBnAGUAdABfAHYAaQBkAGUAbwA/AA==") + realVideoID + fmtid + sqid;
 
                 #endregion
 
-                return new VideoUrls(toReturn, realVideoID.Replace(StringCodec.DecodeBase64("IgA="), ""), title);
+                return new VideoUrls(realUrl, realVideoID.Replace(StringCodec.DecodeBase64("IgA="), ""), title);
             }
             return null;
         }
