@@ -101,10 +101,10 @@ namespace BLib1
 
 		public static string GetTimeString(long value)
 		{
-			return GetTimeString2(value,0);
+			return GetTimeString(value,0);
 		}
 
-		private static string GetTimeString2(long   value,int current_depth)
+		private static string GetTimeString(long   value,int current_depth)
 		{
 			if(current_depth>=2)  return "";
 			current_depth++;
@@ -121,27 +121,27 @@ namespace BLib1
 			if(value>=year)
 			{
 				newValue=DivideWithRemainder(value, year, ref remValue);
-				return newValue.ToString()+ /*y*/StringCodec.DecodeBase64("eQAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*y*/StringCodec.DecodeBase64("eQAgAA==")+GetTimeString(remValue,current_depth);
 			}
 			if(value>=month)
 			{
 				newValue=DivideWithRemainder(value, month, ref remValue);
-				return newValue.ToString()+ /*m*/StringCodec.DecodeBase64("bQAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*m*/StringCodec.DecodeBase64("bQAgAA==")+GetTimeString(remValue,current_depth);
 			}
 			if(value>=day)
 			{
 				newValue=DivideWithRemainder(value, day, ref remValue);
-				return newValue.ToString()+ /*d*/StringCodec.DecodeBase64("ZAAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*d*/StringCodec.DecodeBase64("ZAAgAA==")+GetTimeString(remValue,current_depth);
 			}
 			if(value>=hour)
 			{
 				newValue=DivideWithRemainder(value, hour, ref remValue);
-				return newValue.ToString()+ /*h*/StringCodec.DecodeBase64("aAAgAA==")+GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*h*/StringCodec.DecodeBase64("aAAgAA==")+GetTimeString(remValue,current_depth);
 			}
 			if(value>=min)
 			{
 				newValue=DivideWithRemainder(value, min, ref remValue);
-				return newValue.ToString()+ /*m*/StringCodec.DecodeBase64("bQAgAA==") +GetTimeString2(remValue,current_depth);
+				return newValue.ToString()+ /*m*/StringCodec.DecodeBase64("bQAgAA==") +GetTimeString(remValue,current_depth);
 			}
 			return value.ToString()+/*s*/StringCodec.DecodeBase64("cwAgAA==");
 		}

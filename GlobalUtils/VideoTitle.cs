@@ -99,7 +99,7 @@ namespace GlobalUtils {
                 seconds = new int[bufferSize];
 
             seconds[GetNextIndex()] = perSecond;
-            return AddBuffer();
+            return GetBufferAverage();
         }
 
         private int GetNextIndex(){
@@ -110,7 +110,7 @@ namespace GlobalUtils {
             return currentIndex;
         }
 
-        private int AddBuffer() {
+        private int GetBufferAverage() {
             int sum = 0;
             for (int i = 0; i < bufferSize; ++i) {
                 sum += seconds[i];
