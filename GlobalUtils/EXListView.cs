@@ -35,7 +35,7 @@ namespace GlobalUtils
 		Brush sortBrush;
 		Brush highlightBrush;
 
-		ArrayList listView1Array = new ArrayList();
+		ArrayList controlEntries = new ArrayList();
 
 		public bool UseBackGround = false;
 
@@ -46,7 +46,7 @@ namespace GlobalUtils
 		public EXListView():base()
 		{
 			padding = 4;
-			listView1Array = new ArrayList();
+			controlEntries = new ArrayList();
 			SortCol = -1;
 			sortBrush = SystemBrushes.ControlLight;
 			highlightBrush = SystemBrushes.Highlight;
@@ -121,17 +121,17 @@ namespace GlobalUtils
 			ControlEntry msg;
 			msg.control = control;
 			msg.subItem = subitem;
-			listView1Array.Add(msg);
+			controlEntries.Add(msg);
 		}
 
 		public void RemoveControlFromSubItem(EXControlListViewSubItem subitem)
 		{
 			Control con = subitem.MyControl;
-			for(int x = 0; x < listView1Array.Count; x++)
+			for(int x = 0; x < controlEntries.Count; x++)
 			{
-				if( ((ControlEntry)(listView1Array[x])).subItem == subitem)
+				if( ((ControlEntry)(controlEntries[x])).subItem == subitem)
 				{
-					listView1Array.RemoveAt(x);
+					controlEntries.RemoveAt(x);
 					subitem.MyControl = null;
 					this.Controls.Remove(con);
 					con.Dispose();
@@ -150,7 +150,7 @@ namespace GlobalUtils
 				{
 					if(!allowEvents)
 					{
-						foreach(ControlEntry msg in listView1Array)
+						foreach(ControlEntry msg in controlEntries)
 						{
 							Rectangle rect = msg.subItem.Bounds;
 							if( (rect.Y > 10) && (rect.Y < ClientRectangle.Height))
